@@ -12,7 +12,7 @@ if ! dpkg -s $packages >/dev/null 2>&1; then
 fi
 mkdir -p build
 mcs -r:Mono.Data.Sqlite -r:System.Data -out:build/SqlServerStandIn.exe stubs/SqlServerStandIn.cs
-trap 'kill $(jobs -p) 2>/dev/null; wait' EXIT
+trap 'kill $(jobs -p) 2>/dev/null || true; wait' EXIT
 mono build/SqlServerStandIn.exe 14330 src/App_Data/schema.sql src/App_Data/sample.sql &
 fastcgi-mono-server4 /applications=/:"$PWD/src" /socket=tcp:127.0.0.1:9000 &
 nginx -e stderr -c "$PWD/conf/nginx.conf" &
