@@ -50,12 +50,13 @@ class SqlServerStandIn
                     reply.Write(new byte[] { 0, 0, 11, 0, 6, 1, 0, 17, 0, 1, 0xFF, 15, 0, 0x07, 0xD0, 0, 0, 2 });
                 else if (type == 0x10)
                     Login(reply);
-                else if (type == 0x01)
-                    Execute(reply, Encoding.Unicode.GetString(msg, BitConverter.ToInt32(msg, 0), msg.Length - BitConverter.ToInt32(msg, 0)), new List<string[]>());
+                else if (type == 0x01) // SQL batch: ALL_HEADERS (its length first), then the text
+                {
+                    int headers = BitConverter.ToInt32(msg, 0);
+                    Execute(reply, Encoding.Unicode.GetString(msg, headers, msg.Length - headers), new List<string[]>());
+                }
                 else if (type == 0x03)
                     Rpc(reply, msg);
-                else if (type == 0x06)
-                    Done(reply, 0x20, 0);
                 else
                     return;
                 Send(stream, ((MemoryStream)reply.BaseStream).ToArray());
