@@ -46,7 +46,7 @@ class SqlServerStandIn
             while ((msg = ReadMessage(stream, out type)) != null)
             {
                 var reply = new BinaryWriter(new MemoryStream(), Encoding.Unicode);
-                if (type == 0x12)
+                if (type == 0x12) // PRELOGIN answer: VERSION 15.0.2000, ENCRYPTION = ENCRYPT_NOT_SUP
                     reply.Write(new byte[] { 0, 0, 11, 0, 6, 1, 0, 17, 0, 1, 0xFF, 15, 0, 0x07, 0xD0, 0, 0, 2 });
                 else if (type == 0x10)
                     Login(reply);
