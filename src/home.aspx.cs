@@ -13,10 +13,10 @@ using System.Drawing;
 
 public partial class home : System.Web.UI.Page
 {
-    static int state_status;
-    static int dist_status;
-    static int index_state;
-    static int index_dist;
+    int state_status { get { return Convert.ToInt32(ViewState["state_status"]); } set { ViewState["state_status"] = value; } }
+    int dist_status { get { return Convert.ToInt32(ViewState["dist_status"]); } set { ViewState["dist_status"] = value; } }
+    int index_state { get { return Convert.ToInt32(ViewState["index_state"]); } set { ViewState["index_state"] = value; } }
+    int index_dist { get { return Convert.ToInt32(ViewState["index_dist"]); } set { ViewState["index_dist"] = value; } }
     protected void Page_Load(object sender, EventArgs e)
     {
         
@@ -243,7 +243,8 @@ public partial class home : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ex.Message.ToString();
+            Label8.Visible = true;
+            Label8.Text = ex.Message.ToString();
         }
         finally
         {
@@ -350,6 +351,7 @@ public partial class home : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            Label8.Visible = true;
             Label8.Text = ex.Message.ToString();
         }
         finally
@@ -389,6 +391,7 @@ public partial class home : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            Label8.Visible = true;
             Label8.Text = ex.Message.ToString();
         }
         finally
@@ -520,7 +523,8 @@ public partial class home : System.Web.UI.Page
          }
          catch (Exception ex)
          {
-             ex.Message.ToString();
+             Label8.Visible = true;
+             Label8.Text = ex.Message.ToString();
          }
          finally
          {
@@ -736,7 +740,8 @@ public partial class home : System.Web.UI.Page
         }
         catch (Exception ex)
         {
-            ex.Message.ToString();
+            Label8.Visible = true;
+            Label8.Text = ex.Message.ToString();
         }
         finally
         {

@@ -76,9 +76,11 @@ public class HomeTests
         Post("drdwcountry", "drdwcountry", "India");
         Assert.Contains(">West Bengal</a> (3)", page);
         Assert.Contains(">Kerala</a> (1)", page);
+        new HomeTests().Post("drdwcountry", "drdwcountry", "Nepal"); // another visitor, whose country has one state
         Click("West Bengal");
         Assert.Contains(">Kolkata</a> (2)", page);
         Assert.Contains(">Howrah</a> (1)", page);
+        Assert.DoesNotContain("Ernakulam", page);
         Click("Kolkata");
         Assert.Contains(">City Heart Hospital</option>", Hospitals());
         Assert.Contains(">Lake View Clinic</option>", Hospitals());
