@@ -215,8 +215,7 @@ public partial class home : System.Web.UI.Page
         {
          con.Open();
          DataSet group = new DataSet();
-         SqlDataAdapter adpt = null;
-         adpt = new SqlDataAdapter(set, con);
+         SqlDataAdapter adpt = new SqlDataAdapter(set, con);
          adpt.SelectCommand.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
          adpt.SelectCommand.Parameters.AddWithValue("@state", Convert.ToString(ViewState["selectedstate"]));
          adpt.SelectCommand.Parameters.AddWithValue("@district", Convert.ToString(ViewState["selecteddistrict"]));
@@ -235,9 +234,7 @@ public partial class home : System.Web.UI.Page
          {
              tr_hname.Visible = false;
              Label8.Visible = true;
-             string msg;
-             msg = "There Is No Hospital!!!Search Again.";
-             Label8.Text = msg;
+             Label8.Text = "There Is No Hospital!!!Search Again.";
 
          }
         }
@@ -293,8 +290,7 @@ public partial class home : System.Web.UI.Page
             SqlDataAdapter adpt = new SqlDataAdapter("select hospital_add from hospital_marque where state_nm='Total'", con);
             DataSet ds = new DataSet();
             adpt.Fill(ds);
-            int cc = ds.Tables[0].Rows.Count;
-            if (cc > 0)
+            if (ds.Tables[0].Rows.Count > 0)
             {
                 lbl_add.Text = ds.Tables[0].Rows[0]["hospital_add"].ToString();
             }
@@ -508,8 +504,7 @@ public partial class home : System.Web.UI.Page
          try
          {
              con.Open();
-             SqlCommand cmd1 = null;
-             cmd1 = new SqlCommand(s1, con);
+             SqlCommand cmd1 = new SqlCommand(s1, con);
              cmd1.CommandType = System.Data.CommandType.Text;
              cmd1.Parameters.AddWithValue("@hname", drdwhname.SelectedItem.Text);
              SqlDataAdapter adpt = new SqlDataAdapter();
@@ -709,8 +704,7 @@ public partial class home : System.Web.UI.Page
         {
             con.Open();
             DataSet group = new DataSet();
-            SqlDataAdapter adpt = null;
-            adpt = new SqlDataAdapter(set, con);
+            SqlDataAdapter adpt = new SqlDataAdapter(set, con);
             adpt.SelectCommand.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
             adpt.SelectCommand.Parameters.AddWithValue("@state", Convert.ToString(ViewState["selectedstate"]));
             adpt.SelectCommand.Parameters.AddWithValue("@district", Convert.ToString(ViewState["selecteddistrict"]));
@@ -731,9 +725,7 @@ public partial class home : System.Web.UI.Page
                 drdwhname.Items.Clear();
                 drdwhname.Items.Insert(0, new ListItem("No Hospital Found", "0"));
                 Label8.Visible = true;
-                string msg;
-                msg = "There Is No Hospital!!!Search Again.";
-                Label8.Text = msg;
+                Label8.Text = "There Is No Hospital!!!Search Again.";
                 drdwhname.Enabled = false;
 
             }
