@@ -152,8 +152,8 @@ public partial class home : System.Web.UI.Page
         try
         {
             con.Open();
-            string abc = "select State_nm,hospital_no from tblState where Count_id in(select Count_id from tblCountry where Country=@country)";
-            SqlCommand cmd2 = new SqlCommand(abc, con);
+            string query = "select State_nm,hospital_no from tblState where Count_id in(select Count_id from tblCountry where Country=@country)";
+            SqlCommand cmd2 = new SqlCommand(query, con);
             cmd2.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
             
             SqlDataAdapter objdata2 = new SqlDataAdapter();
@@ -192,22 +192,22 @@ public partial class home : System.Web.UI.Page
         tbl_hospital.Visible = true;
         drdwhname.Items.Clear();
         string s = common.connect();
-        string set="";
+        string query="";
         if (dist_status == 0 && state_status == 0)
         {
-         set = "select hname from administrator where (country=@country and state=@state and district=@district) and avail='Yes'";
+         query = "select hname from administrator where (country=@country and state=@state and district=@district) and avail='Yes'";
         }
         else if (dist_status == 1 && state_status == 0)
         {
-         set = "select hname from administrator where (country=@country and state=@state) and avail='Yes'";
+         query = "select hname from administrator where (country=@country and state=@state) and avail='Yes'";
         }
         else if (dist_status == 0 && state_status == 1)
         {
-         set = "select hname from administrator where (country=@country and district=@district) and avail='Yes'";
+         query = "select hname from administrator where (country=@country and district=@district) and avail='Yes'";
         }
         else if (dist_status == 1 && state_status == 1)
         {
-            set = "select hname from administrator where (country=@country) and avail='Yes'";
+            query = "select hname from administrator where (country=@country) and avail='Yes'";
         }
       
         SqlConnection con = new SqlConnection(s);
@@ -215,7 +215,7 @@ public partial class home : System.Web.UI.Page
         {
          con.Open();
          DataSet group = new DataSet();
-         SqlDataAdapter adpt = new SqlDataAdapter(set, con);
+         SqlDataAdapter adpt = new SqlDataAdapter(query, con);
          adpt.SelectCommand.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
          adpt.SelectCommand.Parameters.AddWithValue("@state", Convert.ToString(ViewState["selectedstate"]));
          adpt.SelectCommand.Parameters.AddWithValue("@district", Convert.ToString(ViewState["selecteddistrict"]));
@@ -319,18 +319,18 @@ public partial class home : System.Web.UI.Page
         try
         {
             con.Open();
-                     string abcd = "select hid from patient where pid=@pid";
+                     string pid_query = "select hid from patient where pid=@pid";
                     Session["pid"] = txtpid.Text;
-                    SqlCommand cmd4 = new SqlCommand(abcd, con);
+                    SqlCommand cmd4 = new SqlCommand(pid_query, con);
                     cmd4.CommandType = CommandType.Text;
                     cmd4.Parameters.AddWithValue("@pid", txtpid.Text);
                     if (cmd4.ExecuteScalar() != null)
                     {
                         Session["hid"] = cmd4.ExecuteScalar().ToString();
 
-                        string s12 = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString()) + "";
+                        string hospital_query = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString()) + "";
 
-                        SqlCommand cmd2 = new SqlCommand(s12, con);
+                        SqlCommand cmd2 = new SqlCommand(hospital_query, con);
                         cmd2.CommandType = System.Data.CommandType.Text;
                         SqlDataAdapter adpt2 = new SqlDataAdapter();
                         DataSet ds2 = new DataSet();
@@ -360,17 +360,17 @@ public partial class home : System.Web.UI.Page
         try
         {
             con.Open();
-                    string abc = "select hid from patientoutd where pid=@pid";
-                    SqlCommand cmd1 = new SqlCommand(abc, con);
+                    string oid_query = "select hid from patientoutd where pid=@pid";
+                    SqlCommand cmd1 = new SqlCommand(oid_query, con);
                     cmd1.CommandType = CommandType.Text;
                     cmd1.Parameters.AddWithValue("@pid", txtpid.Text);
                     if (cmd1.ExecuteScalar() != null)
                     {
                         Session["hid"] = cmd1.ExecuteScalar().ToString();
 
-                        string s1 = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString()) + "";
+                        string hospital_query = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString()) + "";
 
-                        SqlCommand cmd = new SqlCommand(s1, con);
+                        SqlCommand cmd = new SqlCommand(hospital_query, con);
                         cmd.CommandType = System.Data.CommandType.Text;
                         SqlDataAdapter adpt = new SqlDataAdapter();
                         DataSet ds = new DataSet();
@@ -429,19 +429,19 @@ public partial class home : System.Web.UI.Page
         SqlConnection con = new SqlConnection(s);
         try
         {
-            string abc="";
+            string query="";
             
             con.Open();
             if (state_status == 0)
             {
-                abc = "select Dist_nm,hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country) and State_id in(select State_id from tblState where State_nm=@state)";
+                query = "select Dist_nm,hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country) and State_id in(select State_id from tblState where State_nm=@state)";
             }
             else if (state_status == 1)
             {
-                abc = "select Dist_nm,hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country)";
+                query = "select Dist_nm,hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country)";
             }
                 
-            SqlCommand cmd2 = new SqlCommand(abc, con);
+            SqlCommand cmd2 = new SqlCommand(query, con);
             cmd2.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
             cmd2.Parameters.AddWithValue("@state", Convert.ToString(ViewState["selectedstate"]));
             
@@ -499,12 +499,12 @@ public partial class home : System.Web.UI.Page
         if (drdwhname.SelectedIndex > 0)
         {
          string s = common.connect();
-         string s1 = "select hid,currency from administrator where hname=@hname and avail='Yes'";
+         string query = "select hid,currency from administrator where hname=@hname and avail='Yes'";
          SqlConnection con = new SqlConnection(s);
          try
          {
              con.Open();
-             SqlCommand cmd1 = new SqlCommand(s1, con);
+             SqlCommand cmd1 = new SqlCommand(query, con);
              cmd1.CommandType = System.Data.CommandType.Text;
              cmd1.Parameters.AddWithValue("@hname", drdwhname.SelectedItem.Text);
              SqlDataAdapter adpt = new SqlDataAdapter();
@@ -554,8 +554,8 @@ public partial class home : System.Web.UI.Page
         try
         {
             con.Open();
-            string abc = "select State_nm,"+speciality_column(drp_speciality.SelectedValue.ToString())+" as hospital_no from tblState where Count_id in(select Count_id from tblCountry where Country=@country)";
-                SqlCommand cmd2 = new SqlCommand(abc, con);
+            string query = "select State_nm,"+speciality_column(drp_speciality.SelectedValue.ToString())+" as hospital_no from tblState where Count_id in(select Count_id from tblCountry where Country=@country)";
+                SqlCommand cmd2 = new SqlCommand(query, con);
                 cmd2.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
 
                 SqlDataAdapter objdata2 = new SqlDataAdapter();
@@ -597,19 +597,19 @@ public partial class home : System.Web.UI.Page
         SqlConnection con = new SqlConnection(s);
         try
         {
-            string abc = "";
+            string query = "";
             
             con.Open();
             if (state_status == 0)
             {
-                abc = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue.ToString()) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country) and State_id in(select State_id from tblState where State_nm=@state)";
+                query = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue.ToString()) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country) and State_id in(select State_id from tblState where State_nm=@state)";
             }
             else if (state_status == 1)
             {
-                abc = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue.ToString()) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country)";
+                query = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue.ToString()) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country)";
             }
                 
-            SqlCommand cmd2 = new SqlCommand(abc, con);
+            SqlCommand cmd2 = new SqlCommand(query, con);
             cmd2.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
             cmd2.Parameters.AddWithValue("@state", Convert.ToString(ViewState["selectedstate"]));
             
@@ -680,23 +680,23 @@ public partial class home : System.Web.UI.Page
     private void hospital_name_bind_dropdown_speciality()
     {
         string s = common.connect();
-        string set = "";
+        string query = "";
 
         if (dist_status == 0 && state_status == 0)
         {
-            set = "select hname from dept where Country=@country and State_nm=@state and Dist_nm=@district and status=1 and deptname=@deptname";
+            query = "select hname from dept where Country=@country and State_nm=@state and Dist_nm=@district and status=1 and deptname=@deptname";
         }
         else if (dist_status == 1 && state_status == 0)
         {
-            set = "select hname from dept where Country=@country and State_nm=@state and status=1 and deptname=@deptname";
+            query = "select hname from dept where Country=@country and State_nm=@state and status=1 and deptname=@deptname";
         }
         else if (dist_status == 0 && state_status == 1)
         {
-            set = "select hname from dept where Country=@country and Dist_nm=@district and status=1 and deptname=@deptname";
+            query = "select hname from dept where Country=@country and Dist_nm=@district and status=1 and deptname=@deptname";
         }
         else if (dist_status == 1 && state_status == 1)
         {
-            set = "select hname from dept where Country=@country and status=1 and deptname=@deptname";
+            query = "select hname from dept where Country=@country and status=1 and deptname=@deptname";
         }
 
         SqlConnection con = new SqlConnection(s);
@@ -704,7 +704,7 @@ public partial class home : System.Web.UI.Page
         {
             con.Open();
             DataSet group = new DataSet();
-            SqlDataAdapter adpt = new SqlDataAdapter(set, con);
+            SqlDataAdapter adpt = new SqlDataAdapter(query, con);
             adpt.SelectCommand.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
             adpt.SelectCommand.Parameters.AddWithValue("@state", Convert.ToString(ViewState["selectedstate"]));
             adpt.SelectCommand.Parameters.AddWithValue("@district", Convert.ToString(ViewState["selecteddistrict"]));
