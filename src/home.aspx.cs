@@ -328,7 +328,7 @@ public partial class home : System.Web.UI.Page
                     {
                         Session["hid"] = cmd4.ExecuteScalar().ToString();
 
-                        string hospital_query = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString()) + "";
+                        string hospital_query = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString());
 
                         SqlCommand cmd2 = new SqlCommand(hospital_query, con);
                         cmd2.CommandType = System.Data.CommandType.Text;
@@ -368,7 +368,7 @@ public partial class home : System.Web.UI.Page
                     {
                         Session["hid"] = cmd1.ExecuteScalar().ToString();
 
-                        string hospital_query = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString()) + "";
+                        string hospital_query = "select currency,hname from administrator where hid=" + System.Convert.ToInt32(Session["hid"].ToString());
 
                         SqlCommand cmd = new SqlCommand(hospital_query, con);
                         cmd.CommandType = System.Data.CommandType.Text;
@@ -378,7 +378,7 @@ public partial class home : System.Web.UI.Page
                         adpt.Fill(ds);
                         string cur = ds.Tables[0].Rows[0]["currency"].ToString();
                         Session["hosname"] = ds.Tables[0].Rows[0]["hname"].ToString();
-                        Response.Redirect("outdoor_patient_search_from_home.aspx?OID=" + txtpid.Text + "&currency=" + cur + "&hid=" + Session["hid"].ToString() + "");
+                        Response.Redirect("outdoor_patient_search_from_home.aspx?OID=" + txtpid.Text + "&currency=" + cur + "&hid=" + Session["hid"].ToString());
                     }
                     else
                     {
@@ -513,7 +513,7 @@ public partial class home : System.Web.UI.Page
              adpt.Fill(ds);
              string hid = ds.Tables[0].Rows[0]["hid"].ToString();
              string cur = ds.Tables[0].Rows[0]["currency"].ToString();
-             Response.Redirect("Show_Hospital_Details.aspx?hid=" + hid + "&currency=" + cur + "");
+             Response.Redirect("Show_Hospital_Details.aspx?hid=" + hid + "&currency=" + cur);
             
          }
          catch (Exception ex)
@@ -554,7 +554,7 @@ public partial class home : System.Web.UI.Page
         try
         {
             con.Open();
-            string query = "select State_nm,"+speciality_column(drp_speciality.SelectedValue.ToString())+" as hospital_no from tblState where Count_id in(select Count_id from tblCountry where Country=@country)";
+            string query = "select State_nm,"+speciality_column(drp_speciality.SelectedValue)+" as hospital_no from tblState where Count_id in(select Count_id from tblCountry where Country=@country)";
                 SqlCommand cmd2 = new SqlCommand(query, con);
                 cmd2.Parameters.AddWithValue("@country", drdwcountry.SelectedItem.Text);
 
@@ -602,11 +602,11 @@ public partial class home : System.Web.UI.Page
             con.Open();
             if (state_status == 0)
             {
-                query = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue.ToString()) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country) and State_id in(select State_id from tblState where State_nm=@state)";
+                query = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country) and State_id in(select State_id from tblState where State_nm=@state)";
             }
             else if (state_status == 1)
             {
-                query = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue.ToString()) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country)";
+                query = "select Dist_nm," + speciality_column(drp_speciality.SelectedValue) + " as hospital_no from tblDistrict where Count_id in(select Count_id from tblCountry where Country=@country)";
             }
                 
             SqlCommand cmd2 = new SqlCommand(query, con);
